@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -23,6 +24,10 @@ namespace BAG.Tests
 		[SetUp]
 		public void StartDevice ()
 		{
+			// With no sound card, Mono's SoundPlayer spins for ever; ALSA's null device lets it end.
+			string alsa = Path.Combine (Path.GetTempPath (), "bag-asound.conf");
+			File.WriteAllText (alsa, "pcm.!default { type null }\n");
+			Environment.SetEnvironmentVariable ("ALSA_CONFIG_PATH", "/usr/share/alsa/alsa.conf:" + alsa);
 			string root = Path.Combine (AppDomain.CurrentDomain.BaseDirectory, "../../");
 			string port = ConfigurationManager.AppSettings["Port"].Split (':')[1];
 			ProcessStartInfo psi = new ProcessStartInfo ("mono", root + "stubs/bin/YJ.exe " + root + "stubs/scene.txt " + port);
@@ -49,6 +54,14 @@ namespace BAG.Tests
 			{
 				return Output.ToString ();
 			}
+		}
+
+		/// <summary>
+		/// How often the stand-in has printed a text since the program last started.
+		/// </summary>
+		public static int Count (string part)
+		{
+			return Regex.Matches (Seen (), Regex.Escape (part)).Count;
 		}
 
 		/// <summary>
@@ -85,6 +98,8 @@ namespace BAG.Tests
 		/// </summary>
 		public static void Close (MainForm f)
 		{
+			// The watchdog's timer outlives its panel; a late tick would find another link's state.
+			((System.Windows.Forms.Timer)Field (f.cp, "WatchDog")).Enabled = false;
 			if (!f.IsDisposed)
 			{
 				f.Close ();

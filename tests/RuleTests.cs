@@ -102,6 +102,20 @@ namespace BAG.Tests
 		}
 
 		[Test]
+		public void ScanChainStartsOncePerPortal ()
+		{
+			Portal p = new Portal ();
+			BAG.SetPortalReference (ref p);
+			Harness.Until (() => false, 500);
+			int before = Harness.Count ("request 09");
+			BAG.InitializeScanData ();
+			BAG.InitializeScanData ();
+			Harness.Until (() => false, 500);
+			p.Dispose ();
+			Assert.AreEqual (1, Harness.Count ("request 09") - before);
+		}
+
+		[Test]
 		public void KnownMacIsUpdatedNotAddedTwice ()
 		{
 			UIList list = List ();
