@@ -74,14 +74,20 @@ namespace BAG
 			ScanStarted = false;
 		}
 
+		/// <summary>
+		/// Asks for the firmware version
+		/// </summary>
 		public static void GetFirmwareVersion ()
 		{
-			Send (0x01, new byte[0], ref PortalReference);
+			Send (0x01, new byte[0], PortalReference);
 		}
 
+		/// <summary>
+		/// Asks for the serial number
+		/// </summary>
 		public static void GetSerialNumber (ref Portal p)
 		{
-			Send (0x02, new byte[0], ref p);
+			Send (0x02, new byte[0], p);
 		}
 
 		/// <summary>
@@ -89,7 +95,7 @@ namespace BAG
 		/// </summary>
 		public static void SetGPSPower (byte state, ref Portal p)
 		{
-			Send (0x03, new byte[] { state }, ref p);
+			Send (0x03, new byte[] { state }, p);
 		}
 
 		/// <summary>
@@ -97,7 +103,7 @@ namespace BAG
 		/// </summary>
 		public static void GetBandData (ref Portal p)
 		{
-			Send (0x09, new byte[] { (byte)CurrentChannel }, ref p);
+			Send (0x09, new byte[] { (byte)CurrentChannel }, p);
 		}
 
 		/// <summary>
@@ -108,10 +114,13 @@ namespace BAG
 			byte[] data = new byte[7];
 			Array.Copy (mac, data, 6);
 			data[6] = (byte)channel;
-			Send (0x12, data, ref PortalReference);
+			Send (0x12, data, PortalReference);
 		}
 
-		private static void Send (byte id, byte[] data, ref Portal p)
+		/// <summary>
+		/// Sends a request through a portal, if there is one
+		/// </summary>
+		private static void Send (byte id, byte[] data, Portal p)
 		{
 			if (p != null)
 			{

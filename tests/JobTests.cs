@@ -94,12 +94,13 @@ namespace BAG.Tests
 			Harness.Choose (this.f, 7);
 			LogPanel lp = Harness.Find<LogPanel> (this.f.cp);
 			Assert.IsTrue (lp.Visible);
-			int before = File.Exists (lp.LogFile) ? File.ReadAllLines (lp.LogFile).Length : 0;
+			lp.LogFile = Path.GetTempFileName ();
 			Harness.Find<CheckBox> (lp).Checked = true;
 			Harness.Until (() => false, 1500);
 			string[] lines = File.ReadAllLines (lp.LogFile);
-			Assert.Greater (lines.Length, before + 4);
+			Assert.Greater (lines.Length, 4);
 			StringAssert.IsMatch (@"^\d\d:\d\d:\d\d\.\d{3} (09 2 0[1-9A-B] A1|1[0-3] \d+ [0-9A-F ]+)$", lines[lines.Length - 1]);
+			File.Delete (lp.LogFile);
 			Harness.Choose (this.f, 7);
 			Assert.IsFalse (lp.Visible);
 		}
