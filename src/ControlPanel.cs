@@ -630,12 +630,13 @@ namespace BAG
 																								private void InitializeComponent()
 																								{
 																																System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ControlPanel));
+																																this.components = new System.ComponentModel.Container();
 																																this.ilMacList = new System.Windows.Forms.ImageList();
 																																this.ilSpectrum = new System.Windows.Forms.ImageList();
 																																this.ilSystemInfo = new System.Windows.Forms.ImageList();
 																																this.ilGPS = new System.Windows.Forms.ImageList();
 																																this.ilPower = new System.Windows.Forms.ImageList();
-																																this.WatchDog = new System.Windows.Forms.Timer();
+																																this.WatchDog = new System.Windows.Forms.Timer(this.components);
 																																this.ilSecurity = new System.Windows.Forms.ImageList();
 																																this.SuspendLayout();
 																																//

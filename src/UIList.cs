@@ -137,6 +137,12 @@ namespace BAG
 				{
 					components.Dispose();
 				}
+				MemBmp.Dispose();
+				WhiteBrush.Dispose();
+				RedBrush.Dispose();
+				YellowBrush.Dispose();
+				GreenBrush.Dispose();
+				GrayBrush.Dispose();
 			}
 			base.Dispose (disposing);
 		}
@@ -147,8 +153,9 @@ namespace BAG
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UIList));
+			this.components = new System.ComponentModel.Container();
 			this.imageList1 = new System.Windows.Forms.ImageList();
-			this.timer1 = new System.Windows.Forms.Timer();
+			this.timer1 = new System.Windows.Forms.Timer(this.components);
 			this.SuspendLayout();
 			//
 			// imageList1
@@ -489,6 +496,8 @@ MacList.Sort (rc);
 														e.Graphics.DrawImage (MemBmp,0,0);
 
 														dc.Dispose ();
+														sf.Dispose ();
+														FONT_7.Dispose ();
 }
 		/// <summary>
 		/// Default handler for mouse down event. Looks for hits in a UIList item rectangle. If a hit is found, play

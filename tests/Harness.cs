@@ -98,8 +98,6 @@ namespace BAG.Tests
 		/// </summary>
 		public static void Close (MainForm f)
 		{
-			// The watchdog's timer outlives its panel; a late tick would find another link's state.
-			((System.Windows.Forms.Timer)Field (f.cp, "WatchDog")).Enabled = false;
 			if (!f.IsDisposed)
 			{
 				f.Close ();
