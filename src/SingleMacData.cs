@@ -58,16 +58,15 @@ namespace BAG
 
 				// Decodes the 802.11 frame control field: bits 2-3 give the type and bits 4-7 the
 				// subtype. Only management (type 0) subtypes 4, 5 and 8 are recognized; for
-				// example, 0x0080 gives subtype 8, a beacon. Anything else leaves -1. The local
-				// packet_type shadows the field.
-				int protocol	= (int)((fc & (0xc))  / 4); // Proper bits for frame control values taken from SDL
-				int packet_type	= (int)((fc & (0xf0)) / 16);
+				// example, 0x0080 gives subtype 8, a beacon. Anything else leaves -1.
+				int frame_type	= (fc & 0xc) / 4; // Proper bits for frame control values taken from SDL
+				int subtype	= (fc & 0xf0) / 16;
 
-				switch (protocol)
+				switch (frame_type)
 				{
-				case 0x00:
+				case PT_MGMT:
 					// Now use the packet type related bits to infer a packet type 
-					switch (packet_type)
+					switch (subtype)
 					{
 					case 0x04:
 						this.packet_type = PT_MGMT_PROBE_REQUEST;
