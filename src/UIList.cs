@@ -79,7 +79,7 @@ namespace BAG
 			}
 		}
 		public delegate void ReturnEventHandler(object sender, ReturnEventArgs e);
-		private ReturnEventHandler ac;
+		private ReturnEventHandler ReturnHandler;
 
 		public event ReturnEventHandler Return
 		{
@@ -89,21 +89,21 @@ namespace BAG
 				// the event in OnReturn does not take the lock.
 				lock(this)
 				{
-					ac += value;
+					ReturnHandler += value;
 				}
 			}
 			remove
 			{
 				lock(this)
 				{
-					ac -= value;
+					ReturnHandler -= value;
 				}
 			}
 		}
 
 		protected virtual void OnReturn(ReturnEventArgs e)
 		{
-			this.ac(this, e);
+			this.ReturnHandler(this, e);
 		}
 		// ------------------------------------------------------------------
 		public UIList(Control c)
@@ -292,7 +292,7 @@ namespace BAG
 																// Update page count based on size of the list now
 																// The list is built so the mac added will be the last element in list. Current list page always set to show last element
 																// because we know it's the most recently arrived.
-																Pages = ((ushort)(((this.MacList.Count - 1) / 5) + 1));
+																Pages = (ushort)((this.MacList.Count - 1) / 5 + 1);
 
 								}
 
@@ -413,12 +413,10 @@ MacList.Sort (rc);
 															mv[1] = 25;   // SSID y
 															mv[2] = 35;   // Manufacturer y
 
-															int no;
-
 															// Page 2 starts at entry 5. Min stops at the end of
 															// the list, so a last page may show fewer than five
 															// rows, and an empty list draws only the background.
-															ushort PageStart = (ushort)(((CurrentPage - 1)) * 5); 
+															ushort PageStart = (ushort)((CurrentPage - 1) * 5);
 
 															for (ushort i = PageStart; i < System.Math.Min(PageStart + 5,MacList.Count); i++)
 															{
@@ -427,13 +425,12 @@ MacList.Sort (rc);
 																							pb = PlotRSSI(MacList[i].rssi, mh[3], mv[2]-5,dc);
 
 																							// Print item number in list - numbers only valid in a certain sequence - bring in from left
-																							no = i+1;
-																							dc.DrawString(no.ToString(),FONT_7,pb,(float)mh[0],(float)(mv[0]));
+																							dc.DrawString((i+1).ToString(),FONT_7,pb,mh[0],mv[0]);
 
 																							// If this is an Access Point, print AP below item number
 																							if (MacList[i].Ap)
 																							{
-																																dc.DrawString("AP",FONT_7,pb,(float)mh[0],(float)mv[2], sf);
+																																dc.DrawString("AP",FONT_7,pb,mh[0],mv[2], sf);
 																							}
 
 																							// Gray out the channel area if no channel info
@@ -441,16 +438,16 @@ MacList.Sort (rc);
 																							{
 																																dc.FillRectangle(GrayBrush, 25, mv[0], 21,33);
 																							}
-																							dc.DrawString(MacList[i].channel.ToString(),FONT_7,pb,(float)mh[1],mv[0]);
+																							dc.DrawString(MacList[i].channel.ToString(),FONT_7,pb,mh[1],mv[0]);
 
 																							// If we don't have authentication data, display "UN" below channel number
 																							if (!MacList[i].auth)
 																							{
-																																dc.DrawString("UN",FONT_7,pb,(float)(mh[1]),(float)mv[2]);
+																																dc.DrawString("UN",FONT_7,pb,mh[1],mv[2]);
 																							}
 
 																							// Print MAC for current seed
-																							dc.DrawString(MacList[i].strAddress[1],FONT_7,pb,(float)mh[2],(float)mv[0]);
+																							dc.DrawString(MacList[i].strAddress[1],FONT_7,pb,mh[2],mv[0]);
 
 																							// Print SSID for current AP
 																							r.X = mh[2];
@@ -472,15 +469,14 @@ MacList.Sort (rc);
 																							// -95 give 35. BAG.Noise is indexed by channel, so
 																							// the channel must be within its bounds; channel 0
 																							// uses slot 0.
-																							if (BAG.Noise[(MacList[i].channel)] != -130)
+																							if (BAG.Noise[MacList[i].channel] != -130)
 																							{
-																															int SN = (int)BAG.Noise[(MacList[i].channel)];
-																															int snr = MacList[i].rssi - SN;
-																															dc.DrawString(MacList[i].rssi.ToString()+"  "+snr.ToString(),FONT_7,pb,(float)mh[3],(float)mv[0]);
+																															int snr = MacList[i].rssi - BAG.Noise[MacList[i].channel];
+																															dc.DrawString(MacList[i].rssi.ToString()+"  "+snr.ToString(),FONT_7,pb,mh[3],mv[0]);
 																							}
 																							else
 																							{
-																															dc.DrawString(MacList[i].rssi.ToString(),FONT_7,pb,(float)mh[3],(float)mv[0]);
+																															dc.DrawString(MacList[i].rssi.ToString(),FONT_7,pb,mh[3],mv[0]);
 																							}
 
 																							// Next row
@@ -531,7 +527,7 @@ MacList.Sort (rc);
 															// On page 3, a tap in row 1 returns 11. Taps outside
 															// the five rectangles, including the 3-pixel gaps,
 															// return -1.
-															ushort PageStart = (ushort)(((CurrentPage - 1)) * 5); 
+															ushort PageStart = (ushort)((CurrentPage - 1) * 5);
 
 															for (int i = 0; i <= 4; i++)
 															{
