@@ -447,7 +447,6 @@ namespace BAG
 																																RecID = (byte)e.ID;
 
 																																// Store Record Data in a Control Panel member for logging if need be in NewData()
-																																RecData = new byte[e.Length];
 																																RecData = e.Data;
 
 																																// Store Record Length in a Control Panel member for logging if need be in NewData()
@@ -490,7 +489,7 @@ namespace BAG
 																																// Calling this here is critical. Doing this is what causes the
 																																// screen to get updated fast and give us that nice smooth feeling
 																																// when we call OnPaint.
-																																if (Running && this != null)
+																																if (Running)
 																																{
 																																								// Invoke runs NewData on the thread that owns this
 																																								// control and blocks until it returns. NewData then
